@@ -3,13 +3,13 @@ using UnityEngine;
 public class Handbrake : MonoBehaviour {
 	public Texture2D Handbrakes;
 	Rect BrakeRect ;
-	VehicleControl Vc;
+	VehicleController Vc;
     public AudioClip brke;
 	// Use this for initialization
 	void Start () {
 		// Laid out on an 800x480 reference screen and scaled to the real one.
 		BrakeRect = new Rect (Screen.width-Utils.getX (230.0f), Utils.getY (320.0f), Utils.getX ((float)Handbrakes.width), Utils.getX ((float)Handbrakes.height));
-		Vc=FindObjectOfType(typeof(VehicleControl)) as VehicleControl ;
+		Vc=FindObjectOfType(typeof(VehicleController)) as VehicleController ;
 	
 	}
 	void OnGUI(){
@@ -31,15 +31,15 @@ public class Handbrake : MonoBehaviour {
 			
 			if (touch.phase.Equals (TouchPhase.Began)) {
 				if (BrakeRect.Contains (touchPosInv) ) {
-					Vc.BrakeCar();	
+					Vc.ApplyBreaks(true);	
                     audio.PlayOneShot(brke);
 				}
 			}
-			// BrakeCar runs on both press and release inside the button, but the sound plays only
+			// ApplyBreaks runs on both press and release inside the button, but the sound plays only
 			// on press.
 			if (touch.phase.Equals (TouchPhase.Ended)) {
 				if (BrakeRect.Contains (touchPosInv)) {
-					Vc.BrakeCar();
+					Vc.ApplyBreaks(false);
 				
 				}			
 			}

@@ -1,7 +1,7 @@
 using UnityEngine;
 using ChartboostSDK;
 /// <summary>
-/// Btn_Play has an empty body, so anything wired to it does nothing.
+/// Btn_Play loads the vehicle selection, scene 1, as the menu's play button does.
 /// </summary>
 public class MainButtons : MonoBehaviour
 {
@@ -20,6 +20,7 @@ public class MainButtons : MonoBehaviour
 
     public void Btn_Play()
     {
+        Application.LoadLevel(1);
     }
 
 
