@@ -8,12 +8,11 @@ using UnityEngine;
 
 public static class Commands
 {
-	// A new run: empty PlayerPrefs, Android, no input, then the scene and its first frame.
+	// A new run: empty PlayerPrefs, no input, then the scene and its first frame.
 	public static void Start (int level)
 	{
 		PlayerPrefs.DeleteAll ();
 		Time.timeScale = 1;
-		Application.platform = RuntimePlatform.Android;
 		Input.touches.Clear ();
 		Input.acceleration = Vector3.zero;
 		Engine.quit = false;
@@ -28,12 +27,15 @@ public static class Commands
 		Func<int, int> frames = i => a.Length > i ? Math.Max (1, (int)Math.Round (num (i) * 60)) : 1;
 		switch (a [0]) {
 		case "tap":
-			GameObject target = Find (a [1]);
+			float seconds;
+			bool timed = a.Length > 2 && float.TryParse (a [a.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds);
+			string name = string.Join (" ", a.Skip (1).Take (a.Length - (timed ? 2 : 1)));
+			GameObject target = Find (name);
 			Vector3? p = target ? OnScreen (target) : null;
 			if (p == null)
-				Console.WriteLine ("tap: " + a [1] + " is not on screen");
+				Console.WriteLine ("tap: " + name + " is not on screen");
 			else
-				Finger (p.Value, p.Value, frames (2), TouchPhase.Stationary);
+				Finger (p.Value, p.Value, timed ? frames (a.Length - 1) : 1, TouchPhase.Stationary);
 			break;
 		case "touch":
 			Finger (new Vector2 (num (1), num (2)), new Vector2 (num (1), num (2)), frames (3), TouchPhase.Stationary);
@@ -58,25 +60,36 @@ public static class Commands
 				Engine.Frame ();
 			break;
 		case "enter":
-			Engine.Send (Find (a [1]), "OnTriggerEnter", Find (a [2]).collider);
-			Engine.Send (Find (a [2]), "OnTriggerEnter", Find (a [1]).collider);
-			Engine.Frame ();
+			if (Need (a [1]) && Need (a [2])) {
+				Engine.Send (Find (a [1]), "OnTriggerEnter", Find (a [2]).collider);
+				Engine.Send (Find (a [2]), "OnTriggerEnter", Find (a [1]).collider);
+				Engine.Frame ();
+			}
 			break;
 		case "hit":
-			Collide (Find (a [1]), Find (a [2]), "OnCollisionEnter");
-			Engine.Frame ();
-			Collide (Find (a [1]), Find (a [2]), "OnCollisionExit");
+			if (Need (a [1]) && Need (a [2])) {
+				Collide (Find (a [1]), Find (a [2]), "OnCollisionEnter");
+				Engine.Frame ();
+				Collide (Find (a [1]), Find (a [2]), "OnCollisionExit");
+			}
 			break;
 		case "show":
-			if (a.Length > 1)
-				Inspect (Find (a [1]));
-			else
+			if (a.Length == 1)
 				Show ();
+			else if (Need (line.Substring (5).Trim ()))
+				Inspect (Find (line.Substring (5).Trim ()));
 			break;
 		default:
 			Console.WriteLine ("unknown command: " + line);
 			break;
 		}
+	}
+
+	static bool Need (string name)
+	{
+		if (!Find (name))
+			Console.WriteLine ("no object " + name);
+		return Find (name);
 	}
 
 	static void Collide (GameObject a, GameObject b, string message)

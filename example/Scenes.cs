@@ -248,7 +248,7 @@ public static class Scenes
 		foreach (GameObject e in exc) {
 			Vehicle (e, hud);
 			e.AddComponent<Rotation> ();
-			e.AddComponent<Animation> ().AddClip ("Take 001", 2);
+			e.AddComponent<Animation> ().AddClip ("Take 001", 3);
 			var scoop = e.AddComponent<excavatormovement> ();
 			scoop.hcamera = cam;
 			scoop.joystick = hud.joystick;

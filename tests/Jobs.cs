@@ -106,7 +106,7 @@ public class Jobs : Play
 		Run ("tap joystick", "wait 1");
 		Assert.NotEqual (0, Find ("excavator2/body").transform.eulerAngles.y);
 		Assert.False (Find ("dumperArrow").activeSelf);
-		Run ("wait 1.1");
+		Run ("wait 2.1");
 		Assert.Contains ("Car Change", Out);
 		Assert.True (Find ("dumperArrow").activeSelf);
 		Assert.False (Find ("joystick").activeSelf);
@@ -368,6 +368,10 @@ public class Jobs : Play
 		Near (new Vector3 (650 / 800f, 310 / 480f), new Vector3 (map.rect.x, map.rect.y));
 		Near (new Vector3 (140 / 800f, 90 / 480f), new Vector3 (map.rect.width, map.rect.height));
 		Assert.Equal (90 / 480f, map.orthographicSize, 4);
+		Find ("mapBottomRight").transform.position = Get<Camera> ("hudcamera").ScreenToWorldPoint (new Vector3 (790, 250, 10));
+		Run ("wait 0.02");
+		Assert.Equal (150 / 480f, map.rect.height, 4);
+		Assert.Equal (150 / 480f, map.orthographicSize, 4);
 	}
 
 	[Fact]

@@ -13,10 +13,11 @@ public abstract class Play
 
 	static Play () { Scenes.Register (); }
 
-	protected static void Start (int level)
+	protected static void Start (int level, RuntimePlatform platform = RuntimePlatform.Android)
 	{
 		output = new StringWriter ();
 		Console.SetOut (output);
+		Application.platform = platform;
 		Commands.Start (level);
 	}
 
@@ -66,6 +67,6 @@ public abstract class Play
 	// Loads the truck with the one scoop of the level, so the dumper is driven.
 	protected static void Load ()
 	{
-		Run ("tap joystick", "wait 2.1");
+		Run ("tap joystick", "wait 3.1");
 	}
 }
