@@ -8,14 +8,19 @@ public static class Program
 	public static void Main ()
 	{
 		Scenes.Register ();
+		Application.platform = RuntimePlatform.Android;
 		Commands.Start (0);
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine ()) != null) {
 			line = line.Trim ();
 			if (line == "quit")
 				break;
-			if (line.Length > 0 && !line.StartsWith ("#"))
-				Commands.Run (line);
+			try {
+				if (line.Length > 0 && !line.StartsWith ("#"))
+					Commands.Run (line);
+			} catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) {
+				Console.WriteLine ("bad command: " + line);
+			}
 		}
 	}
 }

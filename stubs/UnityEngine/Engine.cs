@@ -85,12 +85,12 @@ namespace UnityEngine
 			Time.deltaTime = Time.timeScale / 60f;
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
+			MouseEvents ();
 			foreach (MonoBehaviour b in Live ())
 				if (Runs (b) && !b.started) {
 					b.started = true;
 					Call (b, "Start", null);
 				}
-			MouseEvents ();
 			foreach (MonoBehaviour b in Live ())
 				if (Runs (b) && b.started)
 					Call (b, "Update", null);
