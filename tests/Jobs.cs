@@ -353,6 +353,7 @@ public class Jobs : Play
 		Assert.True (Find ("waterfall").activeSelf);
 		Assert.True (Get<AudioSource> ("river").isPlaying);
 		Assert.NotEqual (0, Find ("trafic1/tyre1").transform.eulerAngles.x);
+		Assert.NotEqual (Find ("trafic1/tyre1").transform.rotation, Find ("trafic1/tyre2").transform.rotation);
 		Near ((Find ("parkk").transform.position - Find ("parkarrow").transform.position).normalized, Find ("parkarrow").transform.forward);
 		Find ("fillagain").SetActive (true);
 		float y = Find ("fillagain").transform.localPosition.y;
