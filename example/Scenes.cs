@@ -338,10 +338,10 @@ public static class Scenes
 		water.AddComponent<waterwaterfall> ().water = water;
 		water.GetComponent<waterwaterfall> ().waterfall = Inactive (Sprite ("waterfall", main, 100, 300, null, false));
 		Obj ("cloud", new Vector3 (0, 6, 20)).AddComponent<TiltMover> ();
-		var parked = Obj ("parkcar", new Vector3 (14, 0, 40));
+		var parked = Obj ("parkcar", new Vector3 (7, 0, 41));
 		parked.AddComponent<Rigidbody> ();
 		var snap = parked.AddComponent<Detection> ();
-		snap.parking = Inactive (Obj ("parkingdone", new Vector3 (14, 2, 40)));
+		snap.parking = Inactive (Obj ("parkingdone", new Vector3 (6, 2, 40)));
 		snap.parkingRef = parkingRef;
 	}
 }

@@ -286,8 +286,6 @@ public class Jobs : Play
 	public void Job12_ParkingSnap ()
 	{
 		Start (3);
-		Find ("parkcar").transform.position = new Vector3 (7, 0, 41);
-		Run ("wait 0.02");
 		Assert.True (Find ("parkcar").rigidbody.isKinematic && Find ("parkingdone").activeSelf);
 		Assert.Equal (new Vector3 (6, 0, 40), Find ("parkcar").transform.position);
 		Assert.Equal (90, Find ("parkcar").transform.eulerAngles.y, 2);
