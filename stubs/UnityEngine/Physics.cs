@@ -60,7 +60,7 @@ namespace UnityEngine
 			foreach (Collider c in Engine.objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<Collider> ()).Where (c => c.enabled)) {
 				float t;
 				if (Hits (c, ray, out t) && t <= hitInfo.distance) {
-					hitInfo = new RaycastHit { collider = c, distance = t, point = ray.origin + ray.direction * t };
+					hitInfo = new RaycastHit { collider = c, distance = t };
 					found = true;
 				}
 			}
