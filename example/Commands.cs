@@ -73,6 +73,13 @@ public static class Commands
 				Collide (Find (a [1]), Find (a [2]), "OnCollisionExit");
 			}
 			break;
+		case "velocity":
+			var velocity = new Vector3 (num (2), num (3), num (4));
+			if (Need (a [1]) && Find (a [1]).rigidbody)
+				Find (a [1]).rigidbody.velocity = velocity;
+			else if (Find (a [1]))
+				Console.WriteLine (a [1] + " has no rigidbody");
+			break;
 		case "show":
 			if (a.Length == 1)
 				Show ();

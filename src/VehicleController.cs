@@ -35,15 +35,15 @@ public class VehicleController : MonoBehaviour {
 
 
 	/// <summary>
-	/// Hands control to the dumper. The non-chosen excavators lose their drive and steering
-	/// scripts, and the dumper becomes non-kinematic and takes input.
+	/// Hands control to the dumper. The chosen excavator loses its drive and steering scripts,
+	/// and the dumper becomes non-kinematic and takes input.
 	/// </summary>
 	public void ChangeCar()
 	{
 
         for (int i = 0; i < exc.Length; i++)
         {
-            if (i != PlayerPrefs.GetInt("choice"))
+            if (i == PlayerPrefs.GetInt("choice"))
             {
                 exc[i].GetComponent<CarController>().enabled = false;
                 exc[i].GetComponent<Rotation>().enabled = false;

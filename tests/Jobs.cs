@@ -111,6 +111,7 @@ public class Jobs : Play
 		Assert.True (Find ("dumperArrow").activeSelf);
 		Assert.False (Find ("joystick").activeSelf);
 		Assert.True (Get<CarController> ("dumper").enabled && Get<Rotation> ("dumper").enabled);
+		Assert.False (Get<CarController> ("excavator2").enabled || Get<Rotation> ("excavator2").enabled);
 		Assert.False (Find ("dumper").rigidbody.isKinematic);
 		Assert.Equal (Find ("dumper").transform.position + offset, Find ("Main Camera").transform.position);
 		Run ("touch 330 430 1");
@@ -184,15 +185,13 @@ public class Jobs : Play
 	{
 		Start (3);
 		Transform truck = Find ("dumper").transform;
-		truck.rigidbody.velocity = new Vector3 (0, 0, 1);
-		Run ("wait 0.05", "touch 70 80 0.5");
+		Run ("velocity dumper 0 0 1", "wait 0.05", "touch 70 80 0.5");
 		Assert.Equal (3.5f, truck.position.x, 1);
 		Run ("touch 70 80 1", "wait 0.02");
 		Assert.Equal (2.8f, truck.position.x, 2);
 		Run ("touch 200 80 0.5");
 		Assert.Equal (5.3f, truck.position.x, 1);
-		truck.rigidbody.velocity = Vector3.zero;
-		Run ("tap arrowright 1");
+		Run ("velocity dumper 0 0 0", "tap arrowright 1");
 		Assert.Equal (6.3f, truck.position.x, 1);
 		Run ("tap arrowleft 1");
 		Assert.Equal (5.3f, truck.position.x, 1);
