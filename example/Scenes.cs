@@ -232,6 +232,8 @@ public static class Scenes
 		Obj ("environment", new Vector3 (6, -2, 0), null, "Respawn");
 		GameObject gamecontrol = Obj ("gamecontrol", Vector3.zero);
 		GameObject dumper = Obj ("dumper", new Vector3 (6, 0, 2), null, "Player");
+		// The truck's model runs along its x axis: Detection2 parks it when the parking lies ahead on its right.
+		dumper.transform.rotation = Quaternion.Euler (0, -90, 0);
 		hud.inner = Inactive (Obj ("innercamera", new Vector3 (6, 1, 2), dumper));
 		hud.inner.AddComponent<Camera> ().depth = 0.5f;
 		GameObject parking = Obj ("Parking", new Vector3 (6, -1.5f, 40));

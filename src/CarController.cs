@@ -156,7 +156,7 @@ public class CarController : MonoBehaviour {
 
 					if(Physics.Raycast(ray,out hit)) {
 						if(Input.GetMouseButton (0)) {
-							if(hit.collider.gameObject == hornButton && !EngineStart) {
+							if(hit.collider.gameObject == hornButton && EngineStart) {
 								audio.PlayOneShot(hornSound);
 							}
 							
@@ -378,6 +378,8 @@ public class CarController : MonoBehaviour {
 					GetCollider(1).brakeTorque = brake;
 					GetCollider(2).brakeTorque = brake;
 					GetCollider(3).brakeTorque = brake;
+					GetCollider(0).motorTorque = 0;
+					GetCollider(1).motorTorque = 0;
 					GetCollider(2).motorTorque = 0;
 					GetCollider(3).motorTorque = 0;
 				}
@@ -449,6 +451,8 @@ public class CarController : MonoBehaviour {
 		GetCollider(1).brakeTorque = rigidbody.mass*0.9f;
 		GetCollider(2).brakeTorque = rigidbody.mass*0.9f;
 		GetCollider(3).brakeTorque = rigidbody.mass*0.9f;
+		GetCollider(0).motorTorque = 0;
+		GetCollider(1).motorTorque = 0;
 		GetCollider(2).motorTorque = 0;
 		GetCollider(3).motorTorque = 0;
 	}

@@ -78,20 +78,17 @@ public class Detection2  : MonoBehaviour {
 		
 		if(parked11) {
 			this.transform.position = Vector3.Lerp(this.transform.position, parkTwo1.position, 0.8f * Time.deltaTime);
-			StartCoroutine("Delay3", 2.0f);
 		}
 
 		if(parked ) {
 			rigidbody.isKinematic = true;
 			this.transform.position = Vector3.Lerp(this.transform.position, park.position, 0.8f * Time.deltaTime);
 			
-			StartCoroutine("Delay", 2.0f);
 		}
 		
 		if(parked2  ) {
 			front.transform.rigidbody.isKinematic = true;
 			this.transform.position = Vector3.Lerp(this.transform.position, park2.position, 0.8f * Time.deltaTime);
-			StartCoroutine("Delay2", 0.1f);
 		}
 		
 		Vector3 fwd = transform.TransformDirection(Vector3.up);
@@ -104,10 +101,11 @@ public class Detection2  : MonoBehaviour {
 		
 		if(col.collider.name == "Parking") {
 			Vector3 direction = (GameObject.Find("Parking").transform.position - this.transform.position ).normalized;
-			this.direction = Vector3.Dot(this.transform.position.normalized, this.transform.right.normalized);
+			this.direction = Vector3.Dot(direction, this.transform.right.normalized);
 			parkk.gameObject.SetActive(false);
 			if(this.direction > 0.8 ) {
 				parked = true;
+				StartCoroutine("Delay", 2.0f);
 			}
 		}
 		
@@ -132,9 +130,10 @@ public class Detection2  : MonoBehaviour {
 		if(col.collider.name == "parking2") {
 			Debug.Log("final destination");
 			Vector3 direction = (GameObject.Find("parking2").transform.position - this.transform.position ).normalized;
-			this.direction2 = Vector3.Dot(this.transform.position.normalized, this.transform.right.normalized);
+			this.direction2 = Vector3.Dot(direction, this.transform.right.normalized);
 			
 			parked2 = true; 
+			StartCoroutine("Delay2", 0.1f);
 			
 			StartCoroutine("anim");
 			
@@ -210,6 +209,7 @@ public class Detection2  : MonoBehaviour {
 		if(Application.loadedLevel >= 8 ) {
 			yield return new WaitForSeconds(2.0f);
 			parked11 = true;
+			StartCoroutine("Delay3", 2.0f);
 			wood2.SetActive(true);
 		}
 		
@@ -235,6 +235,7 @@ public class Detection2  : MonoBehaviour {
 
 	private void OnCollisionEnter(Collision col) {
 		if(col.collider.tag != "ground" && isCollided == false ) {
+				isCollided = true;
 				StartCoroutine("failedd");
 				
 		}

@@ -9,7 +9,8 @@ public class LoopingAudio : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Needs an AudioSource on this object. Play is called on every frame.
-		transform.audio.Play ();
+		// Needs an AudioSource on this object. Play starts the clip again each time it ends.
+		if (!transform.audio.isPlaying)
+			transform.audio.Play ();
 	}
 }

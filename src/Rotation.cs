@@ -205,7 +205,7 @@ public class Rotation : MonoBehaviour
 	void OnDrag (Vector2 touch)
 	{
 		//Angle computation
-		angle2 = GetAngleOfLineBetweenTwoPoints (new Vector2 (stx + steeringRect.width / 2, Screen.height - sty - steeringRect.height / 2), p1);
+		angle2 = GetAngleOfLineBetweenTwoPoints (new Vector2 (stx + steeringRect.width / 2, Screen.height - sty - steeringRect.height / 2), touch);
 		
 		//To rotate the wheel to a maximum of 270Degrees
 		if (total > 270)
@@ -252,7 +252,7 @@ public class Rotation : MonoBehaviour
 		}
 		//updates the previous Angle.
 		angle1 = angle2;
-		// The next drag is measured against this frame's angle and point.
+		// The next drag is measured against this frame's angle.
 		p1 = touch;
 	}
 	

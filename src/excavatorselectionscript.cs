@@ -62,6 +62,7 @@ public	GameObject Marker;
 			else
 			{
 				materials[44] = mat2;
+				isChanged = !isChanged;
 
 			}
 		}

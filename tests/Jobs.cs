@@ -121,7 +121,9 @@ public class Jobs : Play
 	[Fact]
 	public void Job05_Driving ()
 	{
-		Start (3);
+		Start (2);
+		PlayerPrefs.SetInt ("fourwheeldrive", 1);
+		Run ("tap oneway", "wait 0.1");
 		Assert.Equal (730, Commands.OnScreen (Find ("GasPad")).Value.x, 1);
 		Assert.Equal (620, Commands.OnScreen (Find ("BreakPad")).Value.x, 1);
 		Assert.Equal (700, Commands.OnScreen (Find ("GearPad")).Value.x, 1);
@@ -137,6 +139,13 @@ public class Jobs : Play
 		Hold (620, 50);
 		Assert.Equal (5, Wheel ("excavator2", 0).brakeTorque);
 		Lift ();
+		// Four-wheel drive: the brake, pressed while the gas is still held, stops the front wheels' drive too.
+		Hold (730, 50, 50);
+		Input.touches.Add (new Touch { position = new Vector2 (620, 50), phase = TouchPhase.Began });
+		Engine.Frame ();
+		Assert.Equal (5, Wheel ("excavator2", 0).brakeTorque);
+		Assert.Equal (0, Wheel ("excavator2", 0).motorTorque);
+		Input.touches.Clear ();
 		Run ("tap horn");
 		Assert.Equal ("horn", Get<AudioSource> ("excavator2").lastOneShot.name);
 		Run ("tap camswitch");
@@ -257,7 +266,9 @@ public class Jobs : Play
 		Run ("wait 2");
 		Assert.True (Find ("parkk2").activeSelf);
 		Assert.False (Find ("dumper").rigidbody.isKinematic);
-		Run ("enter dumper parking2", "wait 3.1");
+		Run ("enter dumper parking2", "wait 0.1");
+		Assert.True (Find ("dumper").rigidbody.isKinematic);
+		Run ("wait 3");
 		Assert.Equal (0.4f, Get<Animation> ("finalCrane") ["Take 001"].speed);
 		Run ("wait 3.1");
 		Assert.True (Find ("woodsb").activeSelf);
