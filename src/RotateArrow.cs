@@ -11,27 +11,27 @@ public class RotateArrow : MonoBehaviour {
 	bool left,right;
 	public static float SteeringEular;
 	public GameObject truck;
-	bool b,r;
+	bool moveLeft,moveRight;
 	void Start () {
 		SteeringEular=0f;
 	}
-int val;
+int forwardSpeed;
 	// Update is called once per frame
 	void Update (){
 		// The cast applies before the multiply, so 2.9 becomes 2 and then 6. Lane moves need
 		// forward speed of at least 1.
-		val=(int)transform.rigidbody.velocity.z*3;
+		forwardSpeed=(int)transform.rigidbody.velocity.z*3;
 		// Holds the truck between lane limits 2.8 and 9.2 each frame. It undoes the overshoot of a
 		// move made at the edge on the frame before.
 		truck.transform.position=new Vector3(Mathf.Clamp(truck.transform.position.x,2.8f,9.2f),truck.transform.position.y,truck.transform.position.z);
-		if(val>0){
-			if(b){
+		if(forwardSpeed>0){
+			if(moveLeft){
 				if(truck.transform.position.x>=2.8f){
 			// Moves 5 units per second along the main camera's x axis.
 			truck.transform.Translate(-Time.deltaTime*5,0,0,Camera.main.transform);
 				}
 			}
-			if(r){
+			if(moveRight){
 				if(truck.transform.position.x<=9.2f){
 				truck.transform.Translate(Time.deltaTime*5,0,0,Camera.main.transform);
 				}
@@ -44,19 +44,19 @@ int val;
 			// Pressing one button clears the other, so only one direction is ever active.
 			if (touch.phase.Equals (TouchPhase.Began)) {
 				if (LeftRect.Contains (touchPosInv)) {
-					b=true;r=false;
+					moveLeft=true;moveRight=false;
 				}
 				if (RightRect.Contains (touchPosInv)) {
-					r=true;b=false;
+					moveRight=true;moveLeft=false;
 				}
 			
 			}
 			// Releasing either button zeroes the shared steering value along with its own flag.
 			if (touch.phase.Equals (TouchPhase.Ended)) {
 				if (LeftRect.Contains (touchPosInv)) {
-					Steeringtemp=0;SteeringEular=0;b=false;
+					Steeringtemp=0;SteeringEular=0;moveLeft=false;
 				}if (RightRect.Contains (touchPosInv)) {
-					Steeringtemp=0;SteeringEular=0;r=false;
+					Steeringtemp=0;SteeringEular=0;moveRight=false;
 				}
 			}
 		}
@@ -75,7 +75,7 @@ int val;
 
 
 	void OnGUI(){
-		if (val>0&& Detection2.gamesover != true && TimeController.isGamePaused != true && TimeController.isTimeOver != true) {
+		if (forwardSpeed>0&& Detection2.gamesover != true && TimeController.isGamePaused != true && TimeController.isTimeOver != true) {
 			// Hit rects are rebuilt only while buttons are drawn; touches test the last rects
 			// built. Size is texture pixels plus 70, not scaled.
 			LeftRect = new Rect (Screen.width-Utils.getX (780.0f), Screen.height-Utils.getY (130.0f), lefttex.width+70f, lefttex.height+70f);	

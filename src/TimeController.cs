@@ -27,8 +27,8 @@ public class TimeController : MonoBehaviour
     Ray ray;
     bool checkIt;
 
-    bool b;
-    bool r;
+    bool moveLeft;
+    bool moveRight;
 
     public GameObject truck;
 
@@ -66,7 +66,7 @@ public class TimeController : MonoBehaviour
     {
 
 
-        if (b)
+        if (moveLeft)
         {
             // Moves the truck along the camera's x at 1 unit per second while held. Motion stops
             // once the truck passes 2.8 on the left or 9.2 on the right, and may overshoot by one
@@ -78,7 +78,7 @@ public class TimeController : MonoBehaviour
 
         }
 
-        if (r)
+        if (moveRight)
         {
 
             if (truck.transform.position.x <= 9.2f)
@@ -104,13 +104,13 @@ public class TimeController : MonoBehaviour
             if (hit.collider.gameObject == arrowleft)
             {
 
-                b = true;
+                moveLeft = true;
 
             }
 
             if (hit.collider.gameObject == arrowright)
             {
-                r = true;
+                moveRight = true;
             }
 
         }
@@ -119,8 +119,8 @@ public class TimeController : MonoBehaviour
         // Releasing anywhere stops both directions.
         if (Input.GetMouseButtonUp(0))
         {
-            b = false;
-            r = false;
+            moveLeft = false;
+            moveRight = false;
         }
 
 
