@@ -54,18 +54,18 @@ public class Detection2  : MonoBehaviour {
 		parked11 = false;
 		wood = GameObject.FindWithTag("wood");
 		
-		Rest();
+		FindEnvironment();
 		charbost = false;
 		GameObject.FindWithTag("pause").SetActive(true);
 		levels = Application.loadedLevel;
 		
 		cam = GameObject.FindWithTag("MainCamera").camera;
 		
-		b = false;
+		adShown = false;
 		smoothFollowScript = (SmoothFollow) gameObject.GetComponent("SmoothFollow");
 	}
 	public static bool gamesover = false;
-	private void Rest() {
+	private void FindEnvironment() {
 		env = GameObject.FindWithTag("Respawn");
 	}
 	
@@ -100,8 +100,8 @@ public class Detection2  : MonoBehaviour {
 	void OnTriggerEnter(Collider col) {
 		
 		if(col.collider.name == "Parking") {
-			Vector3 direction = (GameObject.Find("Parking").transform.position - this.transform.position ).normalized;
-			this.direction = Vector3.Dot(direction, this.transform.right.normalized);
+			Vector3 toParking = (GameObject.Find("Parking").transform.position - this.transform.position ).normalized;
+			this.direction = Vector3.Dot(toParking, this.transform.right.normalized);
 			parkk.gameObject.SetActive(false);
 			if(this.direction > 0.8 ) {
 				parked = true;
@@ -129,8 +129,8 @@ public class Detection2  : MonoBehaviour {
 		
 		if(col.collider.name == "parking2") {
 			Debug.Log("final destination");
-			Vector3 direction = (GameObject.Find("parking2").transform.position - this.transform.position ).normalized;
-			this.direction2 = Vector3.Dot(direction, this.transform.right.normalized);
+			Vector3 toParking = (GameObject.Find("parking2").transform.position - this.transform.position ).normalized;
+			this.direction2 = Vector3.Dot(toParking, this.transform.right.normalized);
 			
 			parked2 = true; 
 			StartCoroutine("Delay2", 0.1f);
@@ -142,7 +142,7 @@ public class Detection2  : MonoBehaviour {
 	
 	IEnumerator delaySearch() {
 		yield return new WaitForSeconds(2.0f);
-		Rest();
+		FindEnvironment();
 	}
 	
 	IEnumerator anim() {
@@ -255,16 +255,16 @@ public class Detection2  : MonoBehaviour {
 		Debug.Log("Bhai g dobara start karo");
 		audio.PlayOneShot(failSound);
 		
-		if(b == false) {
+		if(adShown == false) {
 			AdNetwork.showChartboost("Default");
-			b=true;
+			adShown=true;
 		}
 		
 		isCollided = true;
 		
 	}
 	
-	bool b;
+	bool adShown;
 	
 	private void OnCollisionExit(Collision col) {
 		if(col.collider.tag != "ground" ) {

@@ -16,7 +16,7 @@ public class spawn : MonoBehaviour {
 	public  GameObject traficV;
 	// Use this for initialization
 	void Start () {
-		Rest ();
+		FindTrafficVehicle ();
 		spawned = false;
 		// The truck must carry the "Player" tag.
 		truck = GameObject.FindWithTag("Player");
@@ -62,14 +62,14 @@ public class spawn : MonoBehaviour {
 
 
 	}
-	void Rest()
+	void FindTrafficVehicle()
 	{
 		traficV = GameObject.FindWithTag("trafic1");
 
 	}
 	IEnumerator delaySearch()
 	{		yield return new WaitForSeconds(2f);
-		Rest();
+		FindTrafficVehicle();
 	
 	}
 
