@@ -41,8 +41,8 @@ public class CarController : MonoBehaviour {
 	RaycastHit hitt;
 	public int i;
 	void Start() {
-		sir = false;
-		camS = false;
+		sirenOn = false;
+		innerCamOn = false;
 		levels = Application.loadedLevel;
 
 		isGameStart = true;
@@ -80,7 +80,7 @@ public class CarController : MonoBehaviour {
 	
 			
 		divider = (270.0f/PlayerPrefs.GetInt("steer", 15));
-		isFourWheelDrive =  (PlayerPrefs.GetInt("fourwheeldrive") == 1)?(true):(false);
+		isFourWheelDrive =  PlayerPrefs.GetInt("fourwheeldrive") == 1;
 		handleTexture = (Texture2D)Resources.Load("handle", typeof(Texture2D));
 		
 		// Add an audio source to the car, set pitch to low, assign clip 
@@ -134,8 +134,8 @@ public class CarController : MonoBehaviour {
 				
 				rigidbody.centerOfMass = Center_of_Mass;
 
-				GasPad.transform.localRotation = Quaternion.Euler (0,0,0);
-				BreakPad.transform.localRotation = Quaternion.Euler (0,0,0);
+				GasPad.transform.localRotation = Quaternion.identity;
+				BreakPad.transform.localRotation = Quaternion.identity;
 				power = 0;
 				brake = 0;
 				
@@ -169,31 +169,31 @@ public class CarController : MonoBehaviour {
 						
 						if(Input.GetMouseButtonDown(0)) {
 							if(hit.collider.gameObject == BreakPad) {
-								Debug.Log (hit.collider.gameObject.gameObject.name);
+								Debug.Log (hit.collider.gameObject.name);
 								apply_brakes = true; 
 								apply_gas = false ;
 							} 
 							
 							if(hit.collider.gameObject == cameraS) {
-								if(camS == false ) {
+								if(innerCamOn == false ) {
 									inerCam.SetActive(true);
-									camS = true;
-								} else if(camS == true) {
+									innerCamOn = true;
+								} else if(innerCamOn == true) {
 									inerCam.SetActive(false);
-									camS = false;
+									innerCamOn = false;
 								}
 							} 
 							
 							if(hit.collider.gameObject == water || hit.collider.tag == "w" || hit.collider.name == "water") {
-								if(sir == false ) {
+								if(sirenOn == false ) {
 									water.GetComponent<SpriteRenderer>().sprite = s1;
-									sir = true;
+									sirenOn = true;
 									audio.clip = waterfallSound;
 									audio.loop = true;
 									audio.Play();
-								} else if(sir == true) {
+								} else if(sirenOn == true) {
 									water.GetComponent<SpriteRenderer>().sprite = s2;
-									sir = false;
+									sirenOn = false;
 									audio.Stop();
 								}
 
@@ -203,7 +203,7 @@ public class CarController : MonoBehaviour {
 							
 							if(hit.collider.gameObject == GearPad) {
 
-								Debug.Log(hit.collider.gameObject.gameObject.name);
+								Debug.Log(hit.collider.gameObject.name);
 								if(isForwardGear) {
 									hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite = gearReverse;
 	
@@ -288,25 +288,25 @@ public class CarController : MonoBehaviour {
 								}
 								
 								if(hit.collider.gameObject == cameraS) {
-									if(camS == false ) {
+									if(innerCamOn == false ) {
 										inerCam.SetActive(true);
-										camS = true;
-									} else if(camS == true) {
+										innerCamOn = true;
+									} else if(innerCamOn == true) {
 										inerCam.SetActive(false);
-										camS = false;
+										innerCamOn = false;
 									}
 								} 
 								
 								if(hit.collider.gameObject == water || hit.collider.tag == "w" || hit.collider.name == "water") {
-									if(sir == false ) {
+									if(sirenOn == false ) {
 										water.GetComponent<SpriteRenderer>().sprite = s1;
-										sir = true;
+										sirenOn = true;
 										audio.clip = waterfallSound;
 										audio.loop = true;
 										audio.Play();
-									} else if(sir == true) {
+									} else if(sirenOn == true) {
 										water.GetComponent<SpriteRenderer>().sprite = s2;
-										sir = false;
+										sirenOn = false;
 										audio.Stop();
 									}
 									Debug.Log("siren hit");
@@ -370,7 +370,7 @@ public class CarController : MonoBehaviour {
 					brake = rigidbody.mass*0.005f;
 				}
 				
-				power = power * enginePower * 1f;
+				power = power * enginePower;
 				GetCollider(0).steerAngle = steer;
 				GetCollider(1).steerAngle = steer;
 				if(brake > 0) {
@@ -502,7 +502,7 @@ public class CarController : MonoBehaviour {
 	private string previousCollider = string.Empty;
 	
 	int levels;
-	private bool sir, camS;
+	private bool sirenOn, innerCamOn;
 	public GameObject cameraS, inerCam;
 	public Sprite s1,s2;
 	
