@@ -38,7 +38,7 @@ public class GameDialogs : MonoBehaviour
         // flag and time scale are reset for each new run.
         Detection2.gamesover = false;
         Time.timeScale = 1;
-        btn_Paused = GameObject.Find("excavatorcontrollers/" + "pause");
+        btn_Paused = GameObject.Find("excavatorcontrollers/pause");
     }
 
     void Update()

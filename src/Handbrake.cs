@@ -8,7 +8,7 @@ public class Handbrake : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Laid out on an 800x480 reference screen and scaled to the real one.
-		BrakeRect = new Rect (Screen.width-Utils.getX (230.0f), Utils.getY (320.0f), Utils.getX ((float)Handbrakes.width), Utils.getX ((float)Handbrakes.height));
+		BrakeRect = new Rect (Screen.width-Utils.getX (230.0f), Utils.getY (320.0f), Utils.getX (Handbrakes.width), Utils.getX (Handbrakes.height));
 		Vc=FindObjectOfType(typeof(VehicleController)) as VehicleController ;
 	
 	}

@@ -271,7 +271,7 @@ public class Rotation : MonoBehaviour
 		float xDiff = p2.x - p1.x;
 		float yDiff = p2.y - p1.y;
 		// Gives degrees in -180..180, measured from the first point.
-		return Mathf.Atan2 (yDiff, xDiff) * (180 / Mathf.PI);
+		return Mathf.Atan2 (yDiff, xDiff) * Mathf.Rad2Deg;
 	}
 	
 	

@@ -36,7 +36,7 @@ public class excavatormovement : MonoBehaviour {
     /// Number of scoops per level, indexed by scene index. A scene index past the end of the table
     /// throws in Start.
     /// </summary>
-    int[] pictimeCal = { 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
+    int[] picksPerLevel = { 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
 	int Counter;
 
 	bool dumped;
@@ -51,7 +51,7 @@ public class excavatormovement : MonoBehaviour {
         if(sandpar)
 		sandpar.SetActive(false);
 
-		howManyTimesPick = pictimeCal[Application.loadedLevel];
+		howManyTimesPick = picksPerLevel[Application.loadedLevel];
 
         // The prompt's start position is stored so each press can put it back.
         fillAgainTextMeshPos = fillAgainTextMesh.transform.localPosition;

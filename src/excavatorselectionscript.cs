@@ -73,13 +73,12 @@ public	GameObject Marker;
 		if (exnumber == 1)
 		{
 			buy.SetActive(false);
-			buy.SetActive(false);
 			yellow.SetActive(true);
 			yelowbusbar.SetActive(true);
 		        whitebusbar.SetActive(false);
 			red.SetActive(false);
 			isRed =false;
-			price.text = "0" + "$";
+			price.text = "0$";
 		
 		}
 		else if (exnumber == 2)
@@ -90,7 +89,7 @@ public	GameObject Marker;
 			isRed=true;
 			Cartexture.renderer.material.mainTexture = RedCarTexture;
 			whitebusbar.SetActive(true);
-			price.text = "5000"+"$";
+			price.text = "5000$";
 			// redtruckstatus 0 means not yet bought, so the buy button is offered.
 			if(PlayerPrefs.GetInt ("redtruckstatus") == 0){
 			buy.SetActive(true);
