@@ -94,13 +94,13 @@ public class GameDialogs : MonoBehaviour
         }
     }
 
-    public void Dia_Paused(bool a)
+    public void Dia_Paused(bool show)
     {
-        paused.SetActive(a);
-        allBG.SetActive(a);
+        paused.SetActive(show);
+        allBG.SetActive(show);
         // Pad visibility is the inverse of the pause panel, so pausing hides the pads and
         // unpausing shows them again.
-        DisableVehControls(!a);
+        DisableVehControls(!show);
     }
 
     public void Dia_GameOver()
@@ -121,11 +121,11 @@ public class GameDialogs : MonoBehaviour
         ShowAdd();
     }
 
-    public void DisableVehControls(bool a)
+    public void DisableVehControls(bool active)
     {
-        gearpad.SetActive(a);
-        breakpad.SetActive(a);
-        racepad.SetActive(a);
+        gearpad.SetActive(active);
+        breakpad.SetActive(active);
+        racepad.SetActive(active);
     }
 
     //Click
