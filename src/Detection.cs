@@ -4,7 +4,7 @@ public class Detection : MonoBehaviour {
 	
 	public GameObject parking;
 	public GameObject parkingRef;
-	private bool status =false;
+	private bool parked =false;
 	private RaycastHit hit;
 	
 	// Use this for initialization
@@ -17,11 +17,11 @@ public class Detection : MonoBehaviour {
 		
 		Vector3 fwd = transform.TransformDirection(Vector3.up);
 		if(Physics.Raycast(transform.position, -fwd, out hit, 20)) {
-			if(hit.collider.name == "Parking" && status == false) {
+			if(hit.collider.name == "Parking" && parked == false) {
 			rigidbody.isKinematic = true;
 			transform.position = new Vector3(parkingRef.transform.position.x, transform.position.y, parkingRef.transform.position.z);
 			transform.rotation = parkingRef.transform.rotation;
-			status = true;
+			parked = true;
 			parking.SetActive(true);
 			}
 		}

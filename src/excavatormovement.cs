@@ -3,7 +3,7 @@ using System.Collections;
 
 public class excavatormovement : MonoBehaviour {
 
-	bool status;
+	bool swingingOut;
 
 	public GameObject dumperArrow;
 	
@@ -66,7 +66,7 @@ public class excavatormovement : MonoBehaviour {
 	{
 		// yamount grows by 0.005 per frame and the body turns yamount degrees per frame, so the
 		// swing speeds up. It stops once yamount passes 0.69, after about 139 frames.
-		if (status && yamount <= 0.7f) 
+		if (swingingOut && yamount <= 0.7f) 
 		{
 			excavatorinsand.SetActive (true);
 			yamount = yamount + 0.005f;
@@ -80,7 +80,7 @@ public class excavatormovement : MonoBehaviour {
 					dumped=true;
 				}
 				Debug.Log (yamount);
-				status = false;
+				swingingOut = false;
 				excavatorinsand.SetActive (false);
 				sandindumper.SetActive (true);
 			}
@@ -89,7 +89,7 @@ public class excavatormovement : MonoBehaviour {
 
 		
 		// The swing back turns by the shrinking yamount, mirroring the outward swing.
-		if (!status && yamount >= 0) 
+		if (!swingingOut && yamount >= 0) 
 		{
 			yamount = yamount - 0.005f;
 			excavatorbody.transform.Rotate (0f, -yamount, 0f);
@@ -109,7 +109,7 @@ public class excavatormovement : MonoBehaviour {
 				fillAgainTextMesh.SetActive(false);
 
 				Debug.Log("new "+hit.collider.gameObject.name);
-				status=!status;
+				swingingOut=!swingingOut;
 						
 				hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite=joyReverse;
 			
